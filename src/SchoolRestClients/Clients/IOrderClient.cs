@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using SchoolRestClients.Models;
+
+namespace SchoolRestClients.Clients
+{
+    public interface IOrderClient
+    {
+        bool SendOrder(List<Order> ordersList, string cardNumber);
+    }
+}

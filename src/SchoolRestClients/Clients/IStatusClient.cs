@@ -1,0 +1,7 @@
+namespace SchoolRestClients.Clients
+{
+    public interface IStatusClient
+    {
+        bool SetActiveStatus();
+    }
+}

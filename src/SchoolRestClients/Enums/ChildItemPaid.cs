@@ -1,0 +1,8 @@
+namespace SchoolRestClients.Enums;
+
+public enum ChildItemPaid
+{
+    ON,
+    OFF,
+    DISABLE
+}

@@ -1,0 +1,10 @@
+namespace SchoolRestClients.Enums
+{
+    public enum IikoOrderKind
+    {
+        Buffet,
+        Paid,
+        Social,
+        Subsidized
+    }
+}
