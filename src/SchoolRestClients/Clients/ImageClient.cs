@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using RestSharp;
 using Serilog;
 
 namespace SchoolRestClients.Clients
