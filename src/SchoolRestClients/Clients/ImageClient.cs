@@ -22,6 +22,7 @@ namespace SchoolRestClients.Clients
             if (filePath == null)
             {
                 CachingFile(url);
+                filePath = GetFilePathFromCache(Path.GetFileName(url));
             }
             else
             {
@@ -65,14 +66,15 @@ namespace SchoolRestClients.Clients
         {
             var uri = new Uri(url);
 
-            var baseUrl = uri.Scheme + "://" + uri.Host;
+            var baseUrl = uri.Scheme + "://" + uri.Authority;
             var photoUrl = uri.LocalPath;
 
             var restClient = new RestSharp.RestClient(baseUrl);
-            var asyncBytes = restClient.DownloadDataAsync(
-                new RestSharp.RestRequest(photoUrl) { Timeout = Consts.ImageClientTimeOut });
-            var bytes = asyncBytes.Result;
-            File.WriteAllBytes(filePath, bytes);
+            var response = restClient.ExecuteGetAsync(
+                new RestSharp.RestRequest(photoUrl) { Timeout = Consts.ImageClientTimeOut }).Result;
+            if (response.ErrorException != null)
+                throw response.ErrorException;
+            File.WriteAllBytes(filePath, response.RawBytes);
             restClient.Dispose();
         }
 

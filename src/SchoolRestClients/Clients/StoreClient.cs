@@ -23,7 +23,7 @@ namespace SchoolRestClients.Clients
 
                 request
                     .AddParameter(
-                        "application/json; charset=utf-8",
+                        "application/json",
                         JsonConvert.SerializeObject(storesList), ParameterType.RequestBody
                     );
 
