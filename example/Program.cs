@@ -24,4 +24,6 @@ Console.WriteLine($"SendOrder: {new OrderClient(url, token, logger).SendOrder(ne
 var stores = new List<Store> { new() { IikoId = "s1", Name = "Кухня" }, new() { IikoId = "s2", Name = "Буфет" } };
 Console.WriteLine($"SendStores: {new StoreClient(url, token, logger).SendStores(stores)}");
 Console.WriteLine($"SetActiveStatus: {new StatusClient(url, token, logger).SetActiveStatus()}");
-Console.WriteLine($"LockCard: {childClient.LockCard(card)}, balance {childClient.GetChild(card).Balance}, card_blocked {childClient.GetChild(card).CardBlocked}");
+var locked = childClient.LockCard(card);
+child = childClient.GetChild(card);
+Console.WriteLine($"LockCard: {locked}, balance {child.Balance}, card_blocked {child.CardBlocked}");
