@@ -34,7 +34,7 @@ namespace SchoolRestClients.Clients
             }
             catch (Exception e)
             {
-                Logger.Error(e, "При синхронизации складов произошел сбой: {ExMessqge}", e.Message);
+                Logger.Error(e, "При синхронизации складов произошел сбой: {ExMessage}", e.Message);
                 return false;
             }
         }
