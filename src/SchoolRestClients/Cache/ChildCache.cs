@@ -18,7 +18,7 @@ public class ChildCache
 
     public Child Get(string Key)
     {
-        return _cache.Get(Key) is not Child cacheChild ? null : cacheChild;
+        return _cache.Get(Key) as Child;
     }
 
     private readonly ObjectCache _cache = MemoryCache.Default;
