@@ -38,7 +38,7 @@ namespace SchoolRestClients.Clients
             try
             {
                 Logger.Information($"Download file from {url}");
-                if (!Directory.Exists(Path.Combine(_cacheDirFullPath)))
+                if (!Directory.Exists(_cacheDirFullPath))
                     Directory.CreateDirectory(_cacheDirFullPath);
                 var downloadMediaFullPath = Path.Combine(_cacheDirFullPath, Path.GetFileName(url));
 
@@ -57,7 +57,7 @@ namespace SchoolRestClients.Clients
                 return null;
 
             var cacheFileFullPath = Path.Combine(_cacheDirFullPath, fileName);
-            return File.Exists(Path.Combine(cacheFileFullPath))
+            return File.Exists(cacheFileFullPath)
                 ? cacheFileFullPath
                 : null;
         }
